@@ -32,8 +32,7 @@ public class BallScript : MonoBehaviour {
 			// -14..13.
 			GameObject newGoal = (GameObject) Instantiate(goal, new Vector3(Random.Range(-14, 14), 1, Random.Range(-14, 14)), Quaternion.identity);
 			score += 10;
-			// Index is fixed at zero, so spawnPoints needs at least one element.
-			int randomIndex = 0;
+			int randomIndex = Random.Range(0, spawnPoints.Length);
 			Instantiate(body, spawnPoints[randomIndex].position, spawnPoints[randomIndex].rotation);
 		}
 		if (other.gameObject.tag == "Player")
