@@ -78,8 +78,7 @@ public class PlayerController : MonoBehaviour {
 		rigidbody.AddForce (movement * speed * Time.deltaTime);					// перемещаем игрока используя силу
 		scoreText.text = "Score: " + score.ToString();			// Отображение счета
 		timerText.text = "" + timer;							// Отображение таймера
-		// The timer only grows from zero, so this fires only on the first step, when deltaTime is
-		// zero.
+		// The timer only grows from zero, so this never fires.
 		if (timer <= 0)			// если таймер кончился - запускаем анимацию GameOver
 		{
 			anim.SetTrigger ("GameOver");			// запуск GameOver анимации

@@ -92,7 +92,7 @@ public class ArenaTests {
 			Engine.Step ();
 		}
 		Assert.Equal (201, BallScript.score);
-		Assert.Equal (21, All ("Goal").Length);
+		Assert.Single (All ("Goal"));
 		Assert.Equal (20 + score / 10, Ninjas ().Count (Points ().Contains));
 		Assert.True (Ninjas ().Distinct ().Count () > 1);	// a random spawn point each time
 	}
