@@ -31,7 +31,7 @@ public class BallScript : MonoBehaviour {
 			Destroy (other.gameObject);	// the touched goal goes
 			// Random.Range with int arguments excludes the upper bound, so x and z fall in
 			// -14..13.
-			GameObject newGoal = (GameObject) Instantiate(goal, new Vector3(Random.Range(-14, 14), 1, Random.Range(-14, 14)), Quaternion.identity);
+			Instantiate(goal, new Vector3(Random.Range(-14, 14), 1, Random.Range(-14, 14)), Quaternion.identity);
 			score += 10;
 			int randomIndex = Random.Range(0, spawnPoints.Length);
 			Instantiate(body, spawnPoints[randomIndex].position, spawnPoints[randomIndex].rotation);
