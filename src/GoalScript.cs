@@ -4,8 +4,8 @@ public class GoalScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	// Alpha 40 of 255 shows only if the material's shader supports transparency.
-	Color ccol = new Color32(200,5,10,40);
-	transform.gameObject.renderer.material.color = ccol;
+	Color color = new Color32(200,5,10,40);
+	transform.gameObject.renderer.material.color = color;
 	}
 	
 	// Update is called once per frame

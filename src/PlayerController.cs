@@ -19,8 +19,8 @@ public class PlayerController : MonoBehaviour {
 	public GameObject gameOverScreen;
 	// Инициализация
 	void Start () {
-		Color ccol = new Color32(47,207,207,1);		// цвет игрока   r - red, g - green, b - blue, alpha - прозрачность
-		transform.gameObject.renderer.material.color = ccol;
+		Color color = new Color32(47,207,207,1);		// цвет игрока   r - red, g - green, b - blue, alpha - прозрачность
+		transform.gameObject.renderer.material.color = color;
 		score = 0;		// устанавливаем счет в ноль
 		timer = 0;		// устанавливаем таймер в ноль
 		anim = gameOverScreen.GetComponent<Animator> ();		// получаем анимацию GameOver чтоб потом можно было ее запустить, тригерить
